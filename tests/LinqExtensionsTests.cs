@@ -1,0 +1,20 @@
+using Xunit;
+
+namespace com.mivenia.framework.common.ui.Tests
+{
+    using Assert = Xunit.Assert;
+
+    public class LinqExtensionsTests
+    {
+        [Fact]
+        public void IndexOfWhereNotNullAndCountAllWalkTheSequence()
+        {
+            var items = new[] { "a", null, "b", "a" };
+
+            Assert.Equal(2, items.IndexOf("b"));
+            Assert.Equal(-1, items.IndexOf("c"));
+            Assert.Equal(new[] { "a", "b", "a" }, items.WhereNotNull());
+            Assert.Equal(4, items.CountAll());
+        }
+    }
+}
