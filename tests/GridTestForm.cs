@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace com.mivenia.framework.common.ui.Tests
@@ -52,8 +51,7 @@ namespace com.mivenia.framework.common.ui.Tests
         /// </summary>
         public void Raise(string method, EventArgs e)
         {
-            typeof(DataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
-                .Invoke(Grid, new object[] { e });
+            Dialogs.Invoke(Grid, method, e);
         }
 
         public void Dispose()
