@@ -100,12 +100,17 @@ namespace com.mivenia.framework.common.ui.XMessageBox.Tests
         [Fact]
         public void HiddenMessageAnswersWithTheRememberedResult()
         {
+            Rectangle grey = Rectangle.Empty, active = Rectangle.Empty;
             Dialogs.Then(form =>
             {
+                grey = Dialogs.Field<Button>(form, "_btnHideThisBoxGrey").Bounds;
                 Dialogs.ToggleHide(form);
+                active = Dialogs.Field<Button>(form, "_btnHideThisBoxActive").Bounds;
                 Dialogs.Press(form, DialogResult.OK);
             });
             Assert.Equal(DialogResult.OK, XMessageBox.Show(null, "Gespeichert.", "Info", MessageBoxButtons.OKCancel, MessageBoxIcon.Information, true, null));
+            // The resized dialog shows the active hide button where the user hovered the grey one.
+            Assert.Equal(grey, active);
 
             Assert.Equal(DialogResult.OK, XMessageBox.Show(null, "Gespeichert.", "Info", MessageBoxButtons.OKCancel, MessageBoxIcon.Information, true, null));
             Assert.Equal(MessageBoxIcon.Information, XMessageBox.GetMessageIcon("Info", "Gespeichert."));

@@ -763,6 +763,9 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 
         private void OnBtnHideThisBoxGreyMouseHover(object sender, EventArgs e)
         {
+            // The active button was hidden while ResizeDialog moved the anchored controls, so it
+            // is put on the grey button's spot before it shows.
+            _btnHideThisBoxActive.Location = _btnHideThisBoxGrey.Location;
             _btnHideThisBoxGrey.Visible = false;
             _btnHideThisBoxActive.Visible = true;
         }
