@@ -44,6 +44,36 @@ namespace com.mivenia.framework.common.ui.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Answers each dialog that opens from now on, one step each, until a step finds none
+        /// open. The returned call waits for that step and gives the number answered.
+        /// </summary>
+        public static Func<int> AnswerEach(DialogResult result)
+        {
+            int answered = 0;
+            bool ended = false;
+            Action<XMessageBoxForm> step = null;
+            step = form =>
+            {
+                ended = form == null || !form.Visible;
+                if (!ended)
+                {
+                    answered++;
+                    Then(step);
+                    Press(form, result);
+                }
+            };
+            Then(step);
+            return () =>
+            {
+                while (!ended)
+                {
+                    Application.DoEvents();
+                }
+                return answered;
+            };
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, Private).GetValue(owner);

@@ -77,6 +77,20 @@ namespace com.mivenia.framework.common.ui.XMessageBox.Tests
         }
 
         [Fact]
+        public void SelectingMessagesAsksNothingAndKeepsTheirAnswers()
+        {
+            XMessageBox.SuppressMessage("Thema B", "Vierte", MessageResult.No, MessageBoxButtons.YesNo, "Question");
+            Dialogs.Invoke(_manager, "BuildMessageTree");
+            Func<int> questions = Dialogs.AnswerEach(DialogResult.No);
+            Select("Thema A", "Erste");
+            Select("Thema B", "Vierte");
+
+            Assert.Equal(0, questions());
+            Assert.Equal(MessageResult.No, XMessageBox.GetMessageResult("Thema B", "Vierte"));
+            Assert.Equal(MessageResult.Yes, XMessageBox.GetMessageResult("Thema A", "Erste"));
+        }
+
+        [Fact]
         public void DoubleClickShowsTheMessageAndStoresThePressedButton()
         {
             bool hideOffered = true;
@@ -91,6 +105,18 @@ namespace com.mivenia.framework.common.ui.XMessageBox.Tests
             Assert.False(hideOffered);
             Assert.Equal(MessageResult.Ignore, XMessageBox.GetMessageResult("Thema B", "Dritte"));
             Assert.Equal(ButtonText.Ignore.TranslateButtonText(), _combo.Text);
+
+            Func<int> questions = null;
+            Dialogs.Then(form =>
+            {
+                questions = Dialogs.AnswerEach(DialogResult.Yes);
+                Dialogs.Press(form, DialogResult.Abort);
+            });
+            Dialogs.Invoke(_manager, "OnTreeViewMessagesDoubleClick", _tree, EventArgs.Empty);
+
+            Assert.Equal(1, questions());
+            Assert.Equal(MessageResult.Abort, XMessageBox.GetMessageResult("Thema B", "Dritte"));
+            Assert.Equal(ButtonText.Abort.TranslateButtonText(), _combo.Text);
         }
 
         [Fact]

@@ -234,6 +234,13 @@ namespace com.mivenia.framework.common.ui.XMessageBox
                         Logger.Debug("Message selected to change returnvalue, Topic='" + topic + "' Message= '" + msg + "'");
 
                         MessageResult result = _cbReturnValue.Text.ConvertFrom<MessageResult>();
+                        // Showing the stored answer, on selection or after a double-click or a
+                        // refusal, is no change: nothing is asked or stored.
+                        if (result == XMessageBox.GetMessageResult(topic, msg))
+                        {
+                            return;
+                        }
+
                         // This is the same confirmation as on double-click. If it is refused,
                         // nothing is stored and the combo box is reset to Yes or Ok, whichever it
                         // lists first.
