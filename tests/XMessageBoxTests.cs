@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using com.mivenia.framework.common.ui.Tests;
 using Xunit;
@@ -39,6 +40,16 @@ namespace com.mivenia.framework.common.ui.XMessageBox.Tests
                 Dialogs.Press(form, DialogResult.Retry);
             });
             Assert.Equal(DialogResult.Retry, XMessageBoxForm.ShowForm(null, "Nochmal?", "Fehler", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1));
+        }
+
+        [Theory]
+        [InlineData(MessageBoxDefaultButton.Button1, DialogResult.Yes)]
+        [InlineData(MessageBoxDefaultButton.Button2, DialogResult.No)]
+        public void DefaultButtonCountsFromTheLeftOfTheShownButtons(MessageBoxDefaultButton defaultButton, DialogResult expected)
+        {
+            // The user presses Return, which clicks the focused button.
+            Dialogs.Then(form => new[] { DialogResult.Yes, DialogResult.No }.Select(r => Dialogs.ButtonFor(form, r)).Single(b => b.Focused).PerformClick());
+            Assert.Equal(expected, XMessageBoxForm.ShowForm(null, "Weiter?", "Default", MessageBoxButtons.YesNo, MessageBoxIcon.Question, defaultButton));
         }
 
         [Theory]

@@ -590,6 +590,10 @@ namespace com.mivenia.framework.common.ui.XMessageBox
                 indexOfDefaultButton = _countButtons;
             }
 
+            // The buttons in use are filled from the right, so Button1 of two buttons is _button2
+            // and the only button is _button3.
+            indexOfDefaultButton += 3 - _countButtons;
+
             Button buttonToFocus;
             switch (indexOfDefaultButton)
             {
