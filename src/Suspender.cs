@@ -15,6 +15,7 @@ namespace com.mivenia.framework.common.ui
         private bool _layoutIsSuspended;
         private readonly List<Control> _enabledControlsOfForm = new List<Control>();
         private readonly List<Control> _allControlsOfForm = new List<Control>();
+        private readonly List<Control> _suspendedControls = new List<Control>();
         private readonly Cursor _cursorBefore;
 
         private Suspender(Form form, bool sandtimer, bool disable)
@@ -148,15 +149,18 @@ namespace com.mivenia.framework.common.ui
 
         internal void FreezeLayout()
         {
+            // A session reused by a second Suspend or FreezeControls is not suspended again, since
+            // Dispose resumes each control once.
+            if (_layoutIsSuspended) return;
             _layoutIsSuspended = true;
             foreach (Control c in _allControlsOfForm)
             {
-                // Only visible controls with a handle get SuspendLayout. Resume in Dispose checks
-                // only Visible, so visibility changes during the session change which controls get
-                // resumed.
+                // Only visible controls with a handle get SuspendLayout. Dispose resumes exactly
+                // these, even if they were hidden during the session.
                 if (c.Visible && c.IsHandleCreated)
                 {
                     c.SuspendLayout();
+                    _suspendedControls.Add(c);
                 }
             }
         }
@@ -168,22 +172,23 @@ namespace com.mivenia.framework.common.ui
                 EnableForm();
                 if (_layoutIsSuspended)
                 {
-                    foreach (Control c in _allControlsOfForm)
+                    foreach (Control c in _suspendedControls)
                     {
-                        if (c.Visible)
-                        {
-                            c.ResumeLayout();
-                        }
+                        c.ResumeLayout();
                     }
                 }
                 _allControlsOfForm.Clear();
+                _suspendedControls.Clear();
                 _enabledControlsOfForm.Clear();
                 _layoutIsSuspended = false;
                 // Clearing the static field lets a later call start a new session, even when
                 // Dispose is called directly on the instance.
                 _currentSuspender = null;
-                // When no wait cursor was requested, the saved cursor is null.
-                Cursor.Current = _cursorBefore;
+                // The cursor is restored only when a wait cursor was set; otherwise none was saved.
+                if (_cursorBefore != null)
+                {
+                    Cursor.Current = _cursorBefore;
+                }
                 Application.UseWaitCursor = false;
             }
         }

@@ -63,7 +63,9 @@ namespace com.mivenia.framework.common.ui.Tests
         [Fact]
         public void FreezeControlsHoldsTheLayoutWithoutDisabling()
         {
-            Suspender.FreezeControls(_form);
+            var suspender = Suspender.FreezeControls(_form);
+            // A nested request reuses the session, which still resumes the layout at its end.
+            Assert.Same(suspender, Suspender.Suspend(_form));
             Assert.True(_button.Enabled && _panel.Enabled);
             _label.Dock = DockStyle.Fill;
             Assert.Equal(new Size(10, 10), _label.Size);
