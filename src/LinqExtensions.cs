@@ -21,9 +21,8 @@ namespace com.mivenia.framework.common.ui
             Int32 i = 0;
             foreach (T item in enumerable)
             {
-                // Calls Equals on lookup, so a null lookup throws NullReferenceException as soon
-                // as there is an element.
-                if (lookup.Equals(item)) return i;
+                // object.Equals also takes a null lookup, which matches a null element.
+                if (Equals(lookup, item)) return i;
                 ++i;
             }
             return -1;

@@ -13,6 +13,8 @@ namespace com.mivenia.framework.common.ui.Tests
 
             Assert.Equal(2, items.IndexOf("b"));
             Assert.Equal(-1, items.IndexOf("c"));
+            Assert.Equal(1, items.IndexOf(null));
+            Assert.Equal(-1, new[] { "a" }.IndexOf(null));
             Assert.Equal(new[] { "a", "b", "a" }, items.WhereNotNull());
             Assert.Equal(4, items.CountAll());
         }
