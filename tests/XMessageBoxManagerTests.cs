@@ -54,6 +54,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox.Tests
 
             Select("Thema B", "Dritte");
             Assert.Equal(ButtonText.Retry.TranslateButtonText(), _combo.Text);
+            Assert.Equal(_combo.Text, _combo.SelectedItem);
             Assert.Equal(new[] { ButtonText.Abort, ButtonText.Retry, ButtonText.Ignore }.Select(b => b.TranslateButtonText()), _combo.Items.Cast<string>());
             Assert.True(_combo.Enabled && Button("_btnActivateMessage").Enabled);
 

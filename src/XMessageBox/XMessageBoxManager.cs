@@ -44,8 +44,9 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 
         private void ApplyToolTips()
         {
-            // ShowAlways keeps the tips visible even while the form is not the active window.
-            ToolTip tt = new ToolTip {ShowAlways = true};
+            // ShowAlways keeps the tips visible even while the form is not the active window. The
+            // tool tip is disposed with the form's components.
+            ToolTip tt = new ToolTip(components) {ShowAlways = true};
             tt.SetToolTip(_btnHelp, "Hilfe zur Verwaltung von Meldungen");
             tt.SetToolTip(btnClose, "Schließt diesen Dialog");
 
@@ -185,13 +186,13 @@ namespace com.mivenia.framework.common.ui.XMessageBox
                     Logger.Debug("Message selected, Topic='" + topic + "' Message= '" + msg + "'");
 
                     MessageResult result = XMessageBox.GetMessageResult(topic, msg);
-
-                    ButtonText bt = result.ConvertTo<ButtonText>();
-                    _cbReturnValue.Text = XMessageBox.TranslateButtonText(bt);
                     _btnActivateMessage.Enabled = true;
 
                     MessageBoxButtons mbb = XMessageBox.GetMessageButtons(topic, msg);
                     FillMessageReturnCombo(mbb);
+                    // Set after the combo is refilled, so that the stored answer selects its item.
+                    ButtonText bt = result.ConvertTo<ButtonText>();
+                    _cbReturnValue.Text = XMessageBox.TranslateButtonText(bt);
                     _cbReturnValue.Enabled = true;
 
                 }
