@@ -19,6 +19,15 @@ namespace com.mivenia.framework.common.ui.XMessageBox
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The tool tip and the icon bitmap are made in code, outside components.
+                _toolTip.Dispose();
+                if (_pictureBoxForIcon.Image != null)
+                {
+                    _pictureBoxForIcon.Image.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
 

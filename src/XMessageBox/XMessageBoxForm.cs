@@ -850,7 +850,11 @@ namespace com.mivenia.framework.common.ui.XMessageBox
             // Runs after ResizeDialog because the centring uses the final width and height.
             SetDialogStartPosition(xMessageBoxForm, owner);
 
-            return xMessageBoxForm.ShowDialog(owner);
+            // A modal form is not disposed when it closes, so it is disposed here.
+            using (xMessageBoxForm)
+            {
+                return xMessageBoxForm.ShowDialog(owner);
+            }
         }
 
         public DialogResult Show(bool ignoreSuppression)
