@@ -11,10 +11,12 @@ namespace com.mivenia.framework.common.ui
     {
         public event EventHandler FinishedTyping;
         private Timer _delayedTextChangedTimer;
+        private readonly Control _textbox;
         private bool _enabled;
         public FinishedTypingIndicator(Control textbox, int timeOut)
         {
             FinieshedTypingTimeout = timeOut;
+            _textbox = textbox;
 
             // Use the timer setup trick to make the TypingDone event not fire too much.
             textbox.TextChanged += TextboxTextChanged;
@@ -43,6 +45,7 @@ namespace com.mivenia.framework.common.ui
 
         public void Dispose()
         {
+            _textbox.TextChanged -= TextboxTextChanged;
             if (_delayedTextChangedTimer != null)
             {
                 _enabled = false;
@@ -75,10 +78,14 @@ namespace com.mivenia.framework.common.ui
             {
                 _delayedTextChangedTimer.Stop();
             }
-            // A new timer is made when none exists or the timeout has changed since; otherwise the
-            // existing one is restarted.
+            // A new timer is made when none exists or the timeout has changed since, and the old one
+            // is disposed; otherwise the existing one is restarted.
             if (_delayedTextChangedTimer == null || _delayedTextChangedTimer.Interval != FinieshedTypingTimeout)
             {
+                if (_delayedTextChangedTimer != null)
+                {
+                    _delayedTextChangedTimer.Dispose();
+                }
                 _delayedTextChangedTimer = new Timer();
                 _delayedTextChangedTimer.Tick += HandleFinishedTyping;
                 _delayedTextChangedTimer.Interval = FinieshedTypingTimeout;
