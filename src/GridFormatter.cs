@@ -528,6 +528,9 @@ namespace com.mivenia.framework.common.ui
             // An empty grid has no row to scroll to, and FirstDisplayedScrollingRowIndex cannot be
             // set.
             if (grid.Rows.Count == 0) return;
+            // The rows are scrolled here, so the grid's own wheel scrolling is skipped.
+            var handledArgs = e as HandledMouseEventArgs;
+            if (handledArgs != null) handledArgs.Handled = true;
             /**
              * It is called when the mouse wheel is rotated. 
              * Positive numbers indicate scrolling up/away from you, 
