@@ -70,9 +70,9 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 
         private static MessageResult ConvertFromStringInternal(string value)
         {
-            // Matching ignores case, so "JA", "Ja" and "ja" all give Yes. "ok" serves both
-            // languages. Empty or unknown text throws FormatException.
-            switch (value.ToLower())
+            // Matching ignores case in any culture, so "JA", "Ja" and "ja" all give Yes. "ok"
+            // serves both languages. Empty or unknown text throws FormatException.
+            switch (value.ToLowerInvariant())
             {
                 case "ok":
                     return MessageResult.Ok;
