@@ -9,9 +9,6 @@ using System.Windows.Forms;
 
 namespace com.mivenia.framework.common.ui.XMessageBox
 {
-    #region Using Directives
-    #endregion
-
     /// <summary>
     ///     XMessageBoxForm dialog.
     /// </summary>
@@ -178,8 +175,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
             }
 
 
-            string[] splittedMessage = message.Split('\n');
-            return splittedMessage;
+            return message.Split('\n');
         }
 
         #endregion
@@ -866,9 +862,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
                 return result;
             }
 
-            DialogResult dr = ShowDialog(_msgBoxOwner);
-
-            return dr;
+            return ShowDialog(_msgBoxOwner);
         }
 
         public DialogResult Show()
