@@ -371,7 +371,6 @@ namespace com.mivenia.framework.common.ui.XMessageBox
                     TreeNode addedNode = HasNode(_treeViewMessages.Nodes, topic);
                     addedNode.ImageIndex = 1;
                     addedNode.SelectedImageIndex = 1;
-                    addedNode.ImageIndex = 1;
                 }
             }
         }
