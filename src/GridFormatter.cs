@@ -186,7 +186,7 @@ namespace com.mivenia.framework.common.ui
                 {
                     // Nothing stops attaching these handlers twice when this is called again on
                     // the same grid, which would duplicate every notification.
-                    grid.CellFormatting += GridView1CellFormatting;
+                    grid.CellFormatting += GridCellFormatting;
                     grid.CellClick += GridCellClick;
                     grid.CellValueChanged += GridCellValueChanged;
                     grid.MouseWheel += MouseWheelHandler;
@@ -396,20 +396,20 @@ namespace com.mivenia.framework.common.ui
             if (grid == null) return;
             // Only the formatting, click and value-changed handlers are removed here. The others
             // stay attached to the disposed grid.
-            grid.CellFormatting -= GridView1CellFormatting;
+            grid.CellFormatting -= GridCellFormatting;
             grid.CellClick -= GridCellClick;
             grid.CellValueChanged -= GridCellValueChanged;
         }
 
         /// <summary>
-        /// Handles the CellFormatting event of the GridView1 control for the purpose of inverting
+        /// Handles the CellFormatting event of the grid for the purpose of inverting
         /// the coloring of the current cell. Be carefull SelectionBackColor aka 
         /// CellStyle.BackColor are the Properties of selected Cells while
         /// Color and Backcolor are the properties of the Cells otherwise.. 
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.Windows.Forms.DataGridViewCellFormattingEventArgs"/> instance containing the event data.</param>
-        private static void GridView1CellFormatting(Object sender, DataGridViewCellFormattingEventArgs e)
+        private static void GridCellFormatting(Object sender, DataGridViewCellFormattingEventArgs e)
         {
             var grid = sender as DataGridView;
             if (grid == null || grid.CurrentCell == null) return;
@@ -437,7 +437,7 @@ namespace com.mivenia.framework.common.ui
         }
 
         /// <summary>
-        /// Handles the CellClick event of the GridView1 control (Check-Mark Checked/Unchecked).
+        /// Handles the CellClick event of the grid (Check-Mark Checked/Unchecked).
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="System.Windows.Forms.DataGridViewCellEventArgs"/> instance containing the event data.</param>
@@ -447,7 +447,7 @@ namespace com.mivenia.framework.common.ui
         }
 
         /// <summary>
-        /// Handles the CellValueChanged event of the GridView1 control for the purpose
+        /// Handles the CellValueChanged event of the grid for the purpose
         /// of synchronizing the Checkbox-Status between selected Items on ctrl.
         /// </summary>
         /// <param name="sender">The source of the event.</param>
